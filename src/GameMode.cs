@@ -7,3 +7,8 @@ public class GameMode {
 	/// </summary>
 	public static bool ShowAdmob=false;
 }
+
+/// <summary>
+/// Nomal is spelt as the scripts spell it; lblMucdo shows these names to the player.
+/// </summary>
+public enum Mode { Easy, Nomal, Hard, Continue }

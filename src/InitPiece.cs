@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Com.Valriro.PribeBex.Lib.Script.Common;
 using UnityEngine;
 
 /// <summary>
@@ -153,7 +152,7 @@ public class InitPiece : MonoBehaviour
 		PokemonPiece = new Piece[colPiece,rowPiece];	
 		PieceLocation = new Vector3[colPiece,rowPiece];
 		// Both branches build one piece per cell; only the prefab and sprite depth differ.
-		if(SkinMode.Modeskin == SkinMode.Mode.Skin1){
+		if(SkinMode.Modeskin == Modeskin.Skin1){
 		//Khoi tao lai vi tri cua khong dan
 		for (int j=0;j<rowPiece;j++){
 			for (int i=colPiece-1;i>=0;i--){
@@ -276,7 +275,7 @@ public class InitPiece : MonoBehaviour
 		CacularMatrix=new int[colPiece+2,rowPiece+2];
 		PokemonPiece = new Piece[colPiece,rowPiece];	
 		PieceLocation = new Vector3[colPiece,rowPiece];
-		if(SkinMode.Modeskin == SkinMode.Mode.Skin1){
+		if(SkinMode.Modeskin == Modeskin.Skin1){
 			InitPokemon();
 		} else {
 			InitPokemonSkin2();

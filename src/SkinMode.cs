@@ -8,3 +8,5 @@ public class SkinMode{
 	public static bool ShowAdmob;
 	
 }
+
+public enum Modeskin { Skin1, Skin2 }
