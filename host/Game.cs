@@ -161,8 +161,7 @@ public class Game
 	static void DrawBoard(InitPiece board, string indent, StringBuilder screen)
 	{
 		Piece[,] pieces = board.PokemonPiece;
-		string prefab = "";
-		foreach (Piece piece in pieces) if (piece != null) prefab = piece.name;
+		string prefab = (SkinMode.Modeskin == Modeskin.Skin1 ? board.piece : board.pieceSkin2).name + "(Clone)";
 		screen.Append(indent + "board of " + prefab + ", " + board.colPiece + " x " + board.rowPiece + " (* selected, ! hinted, . empty)\n" + indent + "   ");
 		for (int x = 0; x < board.colPiece; x++) screen.Append(x.ToString().PadLeft(5));
 		for (int y = 0; y < board.rowPiece; y++)

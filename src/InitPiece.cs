@@ -167,6 +167,7 @@ public class InitPiece : MonoBehaviour
 				//lay ID cu cua cac khoi da luu
 				pi.Id=ud.PokePiece[i,j].Id;
 				PokemonPiece[i,j]=pi;
+				PieceLocation[i,j]=go.transform.localPosition;
 				pi=PokemonPiece[i,j];
 			}
 		}
@@ -198,6 +199,7 @@ public class InitPiece : MonoBehaviour
 					//lay ID cu cua cac khoi da luu
 					pi.Id=ud.PokePiece[i,j].Id;
 					PokemonPiece[i,j]=pi;
+					PieceLocation[i,j]=go.transform.localPosition;
 					pi=PokemonPiece[i,j];
 				}
 			}
@@ -332,6 +334,7 @@ public class InitPiece : MonoBehaviour
 				pi.X = i;
 				pi.Y = j;
 				PokemonPiece[i, j] = pi;
+				PieceLocation[i, j] = go.transform.localPosition;
 			}
 		}
 			do{
@@ -624,6 +627,7 @@ public class InitPiece : MonoBehaviour
 	//Khi het thoi gian
 	public void TimeIsOut(){
 		SaveScore.alpha =1f;
+		TimerCount.Instance.Pause=true;
 	}
 	
 	//Save Highscore

@@ -35,7 +35,7 @@ namespace UnityEngine
         /// Names of the clips played since the host last cleared it.
         /// </summary>
         public static readonly List<string> played = new List<string>();
-        public static bool quit { get; internal set; }
+        public static bool quit { get; set; }
         public static string level { get; private set; }
 
         /// <summary>
