@@ -162,7 +162,7 @@ public static class Scenes
 		GameObject piece = Node(name, null);
 		piece.AddComponent<Piece>();
 		piece.AddComponent<Animation>();
-		GameObject image = SpriteNode("Image", piece);
+		GameObject image = Sprite("Image", piece, "").gameObject;
 		image.AddComponent<UIButton>();
 		Engine.Prefab(piece);
 		return piece;
