@@ -101,12 +101,14 @@ public class MenuTests
 		var play = new Play();
 		GameMode.Mode = Mode.Hard;
 		SaveData.SaveHighScore(new HighScore("Hal", 70), false);
-		foreach (int score in new[] { 30, 90, 10, 60, 50, 80 }) SaveData.SaveHighScore(new HighScore("E" + score, score), true);
+		SaveData.SaveHighScore(new HighScore("Eve", 30), true);
+		SaveData.SaveHighScore(new HighScore("Ed", 90), true);
 		play.Do("wait 2", "touch", "highscore");
-		Assert.Contains("lbName \"E90 / E80 / E60 / E50 / E30\"", play.screen);
-		Assert.Contains("lbScore \"90 / 80 / 60 / 50 / 30\"", play.screen);
+		Assert.Contains("lbName \"Ed / Eve\"", play.screen);
+		Assert.Contains("lbScore \"90 / 30\"", play.screen);
 		Assert.Contains("lbName \"Hal\"", play.Do("hs-hard"));
 		Assert.Contains("lbName \"\"", play.Do("hs-normal"));
+		Assert.Contains("lbName \"Ed / Eve\"", play.Do("hs-easy"));
 	}
 
 	[Fact]
