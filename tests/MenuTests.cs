@@ -54,8 +54,8 @@ public class MenuTests
 	[InlineData("skin1", "piece(Clone)")]
 	public void ThePickedSkinsPrefabBuildsTheBoard(string skin, string prefab)
 	{
-		SkinMode.Modeskin = skin == "skin1" ? Modeskin.Skin2 : Modeskin.Skin1;
 		var play = new Play();
+		SkinMode.Modeskin = skin == "skin1" ? Modeskin.Skin2 : Modeskin.Skin1;
 		play.Do(skin, "wait 2", "easy");
 		Assert.Equal(prefab, Play.Board.PokemonPiece[0, 0].name);
 	}
