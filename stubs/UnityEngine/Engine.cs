@@ -18,7 +18,7 @@ namespace UnityEngine
         }
 
         static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static readonly List<Routine> routines = new List<Routine>();
         static HashSet<KeyCode> keysPressed = new HashSet<KeyCode>();
         static bool building;
@@ -151,10 +151,10 @@ namespace UnityEngine
         {
             Type type = behaviour.GetType();
             MethodInfo method;
-            if (!methods.TryGetValue(type.FullName + "." + name, out method))
+            if (!methods.TryGetValue((type, name), out method))
             {
                 method = type.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-                methods[type.FullName + "." + name] = method;
+                methods[(type, name)] = method;
             }
             if (method == null) return;
             try
