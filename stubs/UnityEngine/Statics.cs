@@ -12,7 +12,8 @@ namespace UnityEngine
         /// elsewhere.
         /// </summary>
         public static string persistentDataPath { get; set; } =
-            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "TilePairs");
+            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData,
+                Environment.SpecialFolderOption.DoNotVerify), "TilePairs");
 
         /// <summary>
         /// The scene is replaced at the end of the frame; static fields keep their values.
