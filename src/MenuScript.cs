@@ -304,6 +304,7 @@ public class MenuScript : MonoBehaviour {
 		groupHighScore.SetActive(true);
 		SaveData.LoadHighScore();
 		this.btnEasy.transform.localScale=new Vector3(1f,1f,1f);
+		this.btnNomal.transform.localScale=new Vector3(1f,1f,1f);
 		this.btnHard.transform.localScale=new Vector3(1f,1f,1f);
 		if(HighScore.lstHighScoreEasy != null)
 		{
