@@ -149,15 +149,9 @@ public class InitPiece : MonoBehaviour
 		pokemonNum = colPiece * rowPiece / 3;		
 		if(pokemonNum>35){pokemonNum=35;}
 		Matrix=ud.Matrix;
-		// Two cleared cells are one pair joined on this level, worth 10 + (level - 1) * 5, so the
-		// level began with the rest of the saved score.
-		int cleared=0;
-		for (int i=0;i<colPiece;i++){
-			for (int j=0;j<rowPiece;j++){
-				if(Matrix[i+1,j+1]==-1){cleared++;}
-			}
-		}
-		ScoreLevelCurrent=currentMoney-cleared/2*(10+(level-1)*5);
+		// Two cleared cells (those LstPoint leaves out) are one pair joined on this level, worth
+		// 10 + (level - 1) * 5, so the level began with the rest of the saved score.
+		ScoreLevelCurrent=currentMoney-(colPiece*rowPiece-LstPoint().Count)/2*(10+(level-1)*5);
 		PokemonPiece = new Piece[colPiece,rowPiece];	
 		PieceLocation = new Vector3[colPiece,rowPiece];
 		// Both branches build one piece per cell; only the prefab and sprite depth differ.
