@@ -7,8 +7,8 @@ public class ConfirmWindow : MonoBehaviour {
 	
 	public void btnResume_Click()
 	{
-		// -1 is NeverSleep, undoing the SystemSetting applied when the dialog opened.
-		Screen.sleepTimeout = -1;
+		// NeverSleep undoes the SystemSetting applied when the dialog opened.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
         TimerCount.Instance.Pause = false;
         if (confirmWindows != null)
 		{
@@ -18,7 +18,7 @@ public class ConfirmWindow : MonoBehaviour {
 	
 	public void btnReset_Click()
 	{
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		InitPiece.Instance.level=1;
 		InitPiece.Instance.InitNewGame();
 		TimerCount.Instance.Pause = false;
@@ -30,7 +30,7 @@ public class ConfirmWindow : MonoBehaviour {
 	
 	public void btnExit_Click()
 	{
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         // Progress is saved before the Menu scene replaces this one.
         UserData data=InitPiece.Instance.GetData();
         SaveData.Save(data);

@@ -96,7 +96,7 @@ public class TimerCount : MonoBehaviour {
 		// quay khuon mat
 		if(objSmile!=null)
 		{
-			objSmile.transform.rotation= new Quaternion(0f,0f,0f,1f);
+			objSmile.transform.rotation= Quaternion.identity;
 		}
 	}
 	
