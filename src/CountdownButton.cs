@@ -64,13 +64,11 @@ public class CountdownButton : MonoBehaviour {
             enable = false;
             sprite.fillAmount = 1;
             currentTime = timeCountdown;
-            bool check=false;
             // Keeps swapping until InitPiece.CanEat() returns true.
             do 
             {
                 InitPiece.Instance.SwapItem(InitPiece.Instance.LstPoint());
-                check=InitPiece.Instance.CanEat();
-            } while (check==false);            
+            } while (!InitPiece.Instance.CanEat());
         }
     }
 }

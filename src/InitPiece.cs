@@ -171,7 +171,6 @@ public class InitPiece : MonoBehaviour
 				pi.Id=ud.PokePiece[i,j].Id;
 				PokemonPiece[i,j]=pi;
 				PieceLocation[i,j]=go.transform.localPosition;
-				pi=PokemonPiece[i,j];
 			}
 		}
 		// Cells saved as -1 were already matched, so their freshly made pieces are removed again.
@@ -203,7 +202,6 @@ public class InitPiece : MonoBehaviour
 					pi.Id=ud.PokePiece[i,j].Id;
 					PokemonPiece[i,j]=pi;
 					PieceLocation[i,j]=go.transform.localPosition;
-					pi=PokemonPiece[i,j];
 				}
 			}
 			for (int i=0;i<colPiece;i++){
@@ -540,10 +538,7 @@ public class InitPiece : MonoBehaviour
 			isWin=true;
 			return true;
 		}else{
-			bool tmp;
-			do{
-				tmp=HasItemToEat();
-			}while(!tmp);
+			while(!HasItemToEat()){}
 			return false;
 		}	
 	}
@@ -555,7 +550,7 @@ public class InitPiece : MonoBehaviour
 	public void FinishGame(){
 		if(isWin){
 			showTime.gameObject.SetActive(false);
-			StartCoroutine(showFinisLVel());
+			StartCoroutine(showFinishLevel());
 			lblMucdo.text=GameMode.Mode.ToString();
 			LblLevel.text=level.ToString();
 			if(GameMode.Mode==Mode.Easy){
@@ -589,7 +584,7 @@ public class InitPiece : MonoBehaviour
 			}
 			// Points of this level are the score shown minus the score at the level start.
 			var currentCoint = int.Parse(moneyLabel.GetComponent<UILabel>().text) - ScoreLevelCurrent;
-			lblMoneyLevel.text=(currentCoint).ToString();
+			lblMoneyLevel.text=currentCoint.ToString();
 			// The bonus is added to the total only, and that total becomes the base of the next
 			// level.
 			TotalScore =int.Parse(moneyLabel.GetComponent<UILabel>().text)+int.Parse(lbBonus.text);
@@ -606,7 +601,7 @@ public class InitPiece : MonoBehaviour
 		
 	}
 
-	IEnumerator showFinisLVel(){
+	IEnumerator showFinishLevel(){
 		yield return new WaitForSeconds(1f);
 		finishLevel.gameObject.SetActive(true);
 		showTime.gameObject.SetActive(false);
@@ -711,10 +706,7 @@ public class InitPiece : MonoBehaviour
 				}
 			}		
 		}
-		bool tmp;
-		do{
-			tmp=HasItemToEat();
-		}while(!tmp);
+		while(!HasItemToEat()){}
 	}
 
 

@@ -48,12 +48,10 @@ public class Piece : MonoBehaviour {
 		if(selected==true)
 		{
 			this.transform.localScale=new Vector3(0.9f,0.9f,0.9f);
-			UISprite spriteSelected=this.transform.FindChild("Image").GetComponent<UISprite>();
 		}
 		else
 		{
 			this.transform.localScale=new Vector3(1f,1f,1f);
-			UISprite spriteDeselected=this.transform.FindChild("Image").GetComponent<UISprite>();
 		}
 	}
 

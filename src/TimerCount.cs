@@ -91,7 +91,7 @@ public class TimerCount : MonoBehaviour {
 		if (hpBar!=null)
 		{
 			hpBar.fillAmount=healthRatio;
-			hpBar.GetComponent<UIWidget>().color= new Color(1,healthRatio,healthRatio,1f);
+			hpBar.color= new Color(1,healthRatio,healthRatio,1f);
 		}
 		// quay khuon mat
 		if(objSmile!=null)
@@ -119,11 +119,11 @@ public class TimerCount : MonoBehaviour {
 		switch(sph)
 		{
 		case "sound" :
-			sound.GetComponent<UISprite>().GetComponent<UIButton>().normalSprite="mute";
+			sound.GetComponent<UIButton>().normalSprite="mute";
 			camera.GetComponent<AudioSource>().mute = true;
 			break;
 		case "mute" :
-			sound.GetComponent<UISprite>().GetComponent<UIButton>().normalSprite="sound";
+			sound.GetComponent<UIButton>().normalSprite="sound";
 			camera.GetComponent<AudioSource>().mute =false;
 			break;
 		}
